@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class PlayMusic : MonoBehaviour
+{
+    public static PlayMusic intance;
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (FindObjectOfType(typeof(PlayMusic)) == this)
+        {
+            DontDestroyOnLoad(this);
+        }
+        else
+        {
+            DestroyImmediate(gameObject);
+        }
+
+        GetComponent<AudioSource>().Play();
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using static PerspShift;
+
+public class betweenwat : MonoBehaviour
+{
+    public sideOfGrav turnToThis;    
+}
