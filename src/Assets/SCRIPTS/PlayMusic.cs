@@ -13,6 +13,7 @@ public class PlayMusic : MonoBehaviour
         else
         {
             DestroyImmediate(gameObject);
+            return;
         }
 
         GetComponent<AudioSource>().Play();
