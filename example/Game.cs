@@ -96,7 +96,7 @@ public static class Game
         }
         Make("end", 0, 3, 0, field, 1);
         var stairs = Make("stairs", 0, 0, 0, field);
-        Make("spinner", 0, 0, 0, field).AddComponent<TexRota>().rotation = new Vector3(0, 2, 0);
+        Make("spinner", 0, 0, 0, field).AddComponent<TexRota>().rotation = new Vector3(0, 0, 2);
 
         var player = Make("player", 0, -4, 0, null, 1);
         var persp = player.AddComponent<PerspShift>();

@@ -105,6 +105,6 @@ public class Jobs
     {
         Game.Start(1);
         Play(45);
-        Assert.True(Find("spinner").rotation * Vector3.forward == Vector3.right);
+        Assert.True(Find("spinner").up == Vector3.left);
     }
 }
