@@ -7,25 +7,27 @@ namespace UnityEngine;
 // A box of its object's lossyScale, centred on it; its bounds hold the turned box.
 public class Collider : Component
 {
-    N.Vector3 extent
+    internal (N.Vector3 min, N.Vector3 max) bounds
     {
         get
         {
             var (s, r) = (transform.lossyScale, transform.rotation);
-            return (N.Vector3.Abs(r * new Vector3(s.x, 0, 0)) + N.Vector3.Abs(r * new Vector3(0, s.y, 0)) + N.Vector3.Abs(r * new Vector3(0, 0, s.z))) / 2;
+            var half = (N.Vector3.Abs(r * new Vector3(s.x, 0, 0)) + N.Vector3.Abs(r * new Vector3(0, s.y, 0)) + N.Vector3.Abs(r * new Vector3(0, 0, s.z))) / 2;
+            N.Vector3 at = transform.position;
+            return (at - half, at + half);
         }
     }
-    internal N.Vector3 min => (N.Vector3)transform.position - extent;
-    internal N.Vector3 max => (N.Vector3)transform.position + extent;
 
     internal bool Overlaps(Collider other)
     {
-        var d = N.Vector3.Min(max, other.max) - N.Vector3.Max(min, other.min);
+        var (a, b) = (bounds, other.bounds);
+        var d = N.Vector3.Min(a.max, b.max) - N.Vector3.Max(a.min, b.min);
         return d.X > 0 && d.Y > 0 && d.Z > 0;
     }
 
     internal RaycastHit Hit(Ray ray)
     {
+        var (min, max) = bounds;
         N.Vector3 o = ray.origin, d = ray.direction, a = (min - o) / d, b = (max - o) / d;
         N.Vector3 near = N.Vector3.Min(a, b), far = N.Vector3.Max(a, b);
         float t = MathF.Max(near.X, MathF.Max(near.Y, near.Z));
