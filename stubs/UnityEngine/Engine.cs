@@ -47,10 +47,10 @@ public static class Engine
 
     public static void Frame()
     {
-        foreach (var b in Active<MonoBehaviour>())
-            if (started.Add(b))
-                Send(b, "Start");
-        foreach (var b in Active<MonoBehaviour>())
+        var behaviours = Active<MonoBehaviour>();
+        foreach (var b in behaviours.Where(started.Add))
+            Send(b, "Start");
+        foreach (var b in behaviours)
             Send(b, "Update");
 
         var colliders = Active<Collider>();
