@@ -29,7 +29,7 @@ public class Jobs
 
     static stairSetter Stairs(float x)
     {
-        Input.mousePosition = new Vector3(x, 300, 0);
+        Input.mousePosition = new Vector3(x, 17, 0);
         Play(60, KeyCode.Mouse0);
         return Find("stair").GetComponent<stairSetter>();
     }

@@ -25,13 +25,13 @@ public class Object
             foreach (var f in c.GetType().GetFields())
                 if (f.GetValue(c) is object v && map.TryGetValue(v, out var w))
                     f.SetValue(c, w);
-        (copy.active, copy.transform.rotation, copy.transform.position) = (true, rotation, position);
+        (copy.transform.rotation, copy.transform.position) = (rotation, position);
         return copy;
     }
 
     static GameObject Copy(GameObject original, Dictionary<object, object> map)
     {
-        var copy = new GameObject(original.name) { tag = original.tag, active = original.active };
+        var copy = new GameObject(original.name) { tag = original.tag };
         var (t, o) = (copy.transform, original.transform);
         (t.position, t.rotation, t.localScale, map[original]) = (o.position, o.rotation, o.localScale, copy);
         foreach (var c in original.components)

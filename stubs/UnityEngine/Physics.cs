@@ -47,7 +47,7 @@ public struct RaycastHit
 {
     public Vector3 point, normal;
     public Transform transform;
-    internal float distance;
+    public float distance;
 }
 
 public static class Physics

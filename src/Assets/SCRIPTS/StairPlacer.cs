@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using static PerspShift;
 using UnityEngine.SceneManagement;
@@ -67,7 +68,7 @@ public class StairPlacer : MonoBehaviour
 
     private sideOfGrav whatSideIsThat(RaycastHit[] hitz)
     {       
-        foreach (RaycastHit h in hitz)
+        foreach (RaycastHit h in hitz.OrderBy(h => h.distance))
         {
             if (h.transform.gameObject.tag == "wall") {
                 switch (h.transform.name) {
