@@ -12,7 +12,7 @@ public class StairPlacer : MonoBehaviour
     public GameObject cursorTry;
     public Camera kamera;
     private Vector3 targetScale = new Vector3(3, 3, 3);
-    private Vector3 zeroScale = new Vector3(0, 0, 0);
+    private Vector3 zeroScale = Vector3.zero;
 
     // Update is called once per frame
     void Update()
@@ -66,9 +66,9 @@ public class StairPlacer : MonoBehaviour
         }
     }
 
-    private sideOfGrav whatSideIsThat(RaycastHit[] hitz)
+    private sideOfGrav whatSideIsThat(RaycastHit[] hits)
     {       
-        foreach (RaycastHit h in hitz.OrderBy(h => h.distance))
+        foreach (RaycastHit h in hits.OrderBy(h => h.distance))
         {
             if (h.transform.gameObject.tag == "wall") {
                 switch (h.transform.name) {
