@@ -6,7 +6,7 @@ public class PerspShift : MonoBehaviour
 {
     public static PerspShift instance;
     public GameObject rotatedGameField;
-    private AudioSource asS;
+    private AudioSource audioSource;
     public AudioClip transEffect;
     public enum sideOfGrav { normal, upside, left, right, front, back, none };
     public static sideOfGrav currSideOfGrav;
@@ -15,8 +15,8 @@ public class PerspShift : MonoBehaviour
     {
         instance = this;
         currSideOfGrav = sideOfGrav.normal;
-        asS = gameObject.AddComponent<AudioSource>();
-        asS.clip = transEffect;
+        audioSource = gameObject.AddComponent<AudioSource>();
+        audioSource.clip = transEffect;
     }
 
     // Update is called once per frame
@@ -40,12 +40,12 @@ public class PerspShift : MonoBehaviour
 
     private void TurnToSide(sideOfGrav whatSide)
     {
-        Vector3 toWhatSide = setVectorToSide(whatSide);
+        Vector3 axis = getAxisToSide(whatSide);
 
-        if (toWhatSide != Vector3.zero)
+        if (axis != Vector3.zero)
         {
-            asS.Play();
-            RunRotationProcedure(transform.position, toWhatSide, 90);
+            audioSource.Play();
+            RunRotationProcedure(transform.position, axis, 90);
             currSideOfGrav = whatSide;
         }
     }
@@ -56,17 +56,17 @@ public class PerspShift : MonoBehaviour
         StartCoroutine(SteppyRotate(rotateAroundWhat, rotationAxis, degrees));
     }
 
-    private IEnumerator SteppyRotate(Vector3 aroundthis, Vector3 axius, int deg)
+    private IEnumerator SteppyRotate(Vector3 aroundthis, Vector3 axis, int deg)
     {
         deg /= 2;
         for (int i = 0; i < deg; i++)
         {
-            rotatedGameField.transform.RotateAround(aroundthis, axius, 2);
+            rotatedGameField.transform.RotateAround(aroundthis, axis, 2);
             yield return new WaitForEndOfFrame();
         }
     }
 
-    private Vector3 setVectorToSide(sideOfGrav toWhatSide)
+    private Vector3 getAxisToSide(sideOfGrav toWhatSide)
     {
         switch (currSideOfGrav)
         {
