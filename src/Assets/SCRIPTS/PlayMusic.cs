@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayMusic : MonoBehaviour
 {
-    public static PlayMusic intance;
+    public static PlayMusic instance;
     // Start is called before the first frame update
     void Start()
     {
