@@ -6,10 +6,10 @@ using static PerspShift;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs
+public class Tests
 {
     static StringWriter log = new();
-    static Jobs() => Console.SetOut(log);
+    static Tests() => Console.SetOut(log);
 
     static void Play(int frames, params KeyCode[] keys)
     {
